@@ -53,7 +53,7 @@ public class PlayerController : MonoBehaviour
     }
     void Start()
     {
-        PriraDor.SoundManager.SoundPlayerShow();
+        TCore.SoundManager.SoundPlayerShow();
         totalHp = hp;
         // Coroutines started by name must match an IEnumerator method on this class. The string
         // form is also what lets StopCoroutine(string) cancel them later.
@@ -87,7 +87,7 @@ public class PlayerController : MonoBehaviour
             BulletEnemy bulletEnemy = collider.GetComponent<BulletEnemy>();
             if (!isShowShield)
             {
-                PriraDor.SoundManager.SoundPlayer_Enemy();
+                TCore.SoundManager.SoundPlayer_Enemy();
                 UpdateHpPlayer(bulletEnemy.power);
                 // The hit effect is only shown if the ship survived. On death UpdateHpPlayer has
                 // already spawned the death effect.
@@ -111,21 +111,21 @@ public class PlayerController : MonoBehaviour
             EnemyController enemyController = collider.GetComponent<EnemyController>();
             if (!isShowShield)
             {
-                PriraDor.SoundManager.SoundPlayer_Enemy();
+                TCore.SoundManager.SoundPlayer_Enemy();
                 UpdateHpPlayer(enemyController.power);
                 enemyController.updateHP((int)enemyController.hp + 3);
             }
         }
         if (collider.tag == EncryptManager.getInstance().decode("IDgJIA==") && !isShowShield)
         {
-            PriraDor.SoundManager.SoundPlayer_Enemy();
+            TCore.SoundManager.SoundPlayer_Enemy();
             UpdateHpPlayer(100);
         }
         // Pickups ignore the shield and the level state. ChangeShield and ChangeComboBullet read
         // CacheGame, so SetItemToPlayer has to record the item's effect first.
         if (collider.tag == EncryptManager.getInstance().decode("KyMfPhIiJzoD"))
         {
-            PriraDor.SoundManager.SoundPlayer_Item();
+            TCore.SoundManager.SoundPlayer_Item();
             ItemInEnemyManager item = collider.GetComponent<ItemInEnemyManager>();
             item.SetItemToPlayer();
             Transform effect = PathologicalGames.PoolManager.Pools[EncryptManager.getInstance().decode("EjgVPyQ=")].Spawn(EncryptManager.getInstance().decode("BzEcNjQ4HQMIOjApMB4ONjo="), Vector3.zero, Quaternion.identity);
@@ -158,7 +158,7 @@ public class PlayerController : MonoBehaviour
             }
                         
             MainScene.Instance.lnumLifePlayer.text = EncryptManager.getInstance().decode(string.Empty) + CacheGame.GetNumberLifePlayer();
-            PriraDor.SoundManager.SoundPlayerDie();
+            TCore.SoundManager.SoundPlayerDie();
 
             // Flag is set before Destroy. Destroy is deferred to the end of the frame, so the
             // branch below still runs on this object.

@@ -17,7 +17,7 @@ public class PopupGameLose : MonoBehaviour
         btnBonus.SetActive(false);
         // Stops player damage and combo decay while the popup is open.
         MainScene.Instance.isFinishLevel = true;
-        PriraDor.SoundManager.SoundGameLose();
+        TCore.SoundManager.SoundGameLose();
         lScore.text = EncryptManager.getInstance().decode("ETQVITJsYmc=");
         // The label shows the old best before the new one is stored. GetScore refreshes it after
         // counting.
@@ -32,7 +32,7 @@ public class PopupGameLose : MonoBehaviour
     IEnumerator StartSound()
     {
         yield return new WaitForSeconds(1.1f);
-        PriraDor.SoundManager.SoundGameLose();
+        TCore.SoundManager.SoundGameLose();
     }
     public void SetHighScore()
     {
@@ -50,7 +50,7 @@ public class PopupGameLose : MonoBehaviour
     IEnumerator GetScore()
     {
         int numScoreStart = 0;
-        PriraDor.SoundManager.SoundScore();
+        TCore.SoundManager.SoundScore();
         while (true)
         {
             yield return new WaitForSeconds(0.01f);
