@@ -17,10 +17,8 @@ namespace TCore
 				GameObject go = new GameObject ("SoundManager");
 				Object.DontDestroyOnLoad (go);
 				music = go.AddComponent<AudioSource> ();
-				music.name = "music";
 				music.loop = true;
 				sound = go.AddComponent<AudioSource> ();
-				sound.name = "sound";
 			}
 		}
 
