@@ -28,9 +28,6 @@ public class Bullet : MonoBehaviour
 
 	void OnTriggerEnter2D (Collider2D collider)
 	{
-		if (!gameObject.activeInHierarchy) {
-			return;
-		}
 		if (collider.tag == EncryptManager.getInstance().decode("JzkfPi4=")) {
 			// An enemy killed earlier in this frame is only destroyed at its end.
 			EnemyController enemy = collider.GetComponent<EnemyController> ();
