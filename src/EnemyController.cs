@@ -62,7 +62,7 @@ public class EnemyController : MonoBehaviour
     public void updateHP(float hpMinus)
     {
         hp -= hpMinus;
-        if (hp <= 0)
+        if (hp <= 0 && hp + hpMinus > 0)
         {
             // The score awarded is numScore minus a random 1 to 9. If numScore is below 10, the
             // result can be zero or negative.

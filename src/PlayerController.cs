@@ -143,7 +143,9 @@ public class PlayerController : MonoBehaviour
     public void UpdateHpPlayer(float minusHp)
     {
         hp -= minusHp;
-        if (hp <= 0)
+        // Only the hit that brings hp to zero or below is a death; a later hit in the same frame,
+        // before the deferred Destroy, is not.
+        if (hp <= 0 && hp + minusHp > 0)
         {
             Transform effect = PathologicalGames.PoolManager.Pools[EncryptManager.getInstance().decode("EjgVPyQ=")].Spawn(EncryptManager.getInstance().decode("BzEcNjQ4HQcWMi4pMBMTNg=="), Vector3.zero, Quaternion.identity);
             effect.localPosition = new Vector3(playerTrans_Cache.localPosition.x, playerTrans_Cache.localPosition.y, 10);
@@ -372,12 +374,14 @@ public class PlayerController : MonoBehaviour
     }
     /// <summary>
     /// Only shield state 1 activates the shield. Stopping before starting restarts the timer on a
-    /// repeat pickup, so two timers never run at once and clear the shield early.
+    /// repeat pickup, and the spawn shield's timer is stopped too, so no other timer clears the
+    /// shield early.
     /// </summary>
     public void ChangeShield()
     {
         if (CacheGame.GetShield() == 1)
         {
+            StopCoroutine(EncryptManager.getInstance().decode("EDIXPCEpET8TNjsoFT8fPQQ4IyUO"));
             StopCoroutine(EncryptManager.getInstance().decode("EDI3PCEpET8TNjsoCyMfPg=="));
             StartCoroutine(EncryptManager.getInstance().decode("EDI3PCEpET8TNjsoCyMfPg=="));
             isShowShield = true;

@@ -45,7 +45,7 @@ public class PopupGameLose : MonoBehaviour
     /// <summary>
     /// Every 0.01 s the counter grows by 80 while more than 150 remain, by 26 while more than 50
     /// remain, otherwise by 1. Example with 300: 80, 160, 186, 212, 238, 264, then +1 per step. A
-    /// score of 0 overshoots to 1 and is clamped back.
+    /// score of 0 overshoots to 1 and is clamped back, on the label too.
     /// </summary>
     IEnumerator GetScore()
     {
@@ -74,6 +74,7 @@ public class PopupGameLose : MonoBehaviour
             if (numScoreStart >= MainScene.Instance.numScore)
             {
                 numScoreStart = MainScene.Instance.numScore;
+                lScore.text = EncryptManager.getInstance().decode("ETQVITJsYg==") + numScoreStart;
                 // Pausing also freezes any WaitForSeconds, since that uses scaled time.
                 Time.timeScale = 0.0f;
 

@@ -33,10 +33,15 @@ public class EnemyTests : SceneTest
 	public void TheLastKillShowsTheWinPopup ()
 	{
 		Open (Scenes.Play);
-		foreach (EnemyController enemy in Enemies ()) enemy.updateHP (100);
+		foreach (EnemyController enemy in Enemies ()) {
+			enemy.updateHP (100);
+			// A second hit in the same frame, before the Destroy takes effect, is no second death.
+			enemy.updateHP (100);
+		}
 		Engine.Step (0.02f);
 		Assert.Empty (Enemies ());
 		Assert.Equal (0, Main.getLevelManager.totalEnemy);
+		Assert.InRange (Main.numScore, 12 * 91, 12 * 99);
 		Assert.True (Main.popupWin.activeSelf);
 		Assert.True (Main.isFinishLevel);
 	}

@@ -42,6 +42,8 @@ public class ShipTests : SceneTest
 		ship.UpdateHpPlayer (4);
 		Assert.Equal (6f, ship.hp);
 		ship.UpdateHpPlayer (100);
+		// A second hit in the same frame, before the Destroy takes effect, is no second death.
+		ship.UpdateHpPlayer (100);
 		Engine.Step (0.02f);
 		Assert.True (ship == null);
 		Assert.Equal ((2, 1, 1, 2), (CacheGame.GetNumberLifePlayer (), CacheGame.GetNumberBulletShoot (), CacheGame.GetTypeBullet (), CacheGame.GetShield ()));
