@@ -98,7 +98,7 @@ public class EnemyController : MonoBehaviour
 
                 if (itemInEnemy != null)
                 {
-                    GameObject itemIn = (GameObject)Instantiate(itemInEnemy, this.gameObject.transform.localPosition, Quaternion.identity);
+                    Instantiate(itemInEnemy, this.gameObject.transform.localPosition, Quaternion.identity);
                 }
 
                 // isFinishLevel keeps the win popup from being shown again after the level is

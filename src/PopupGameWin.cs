@@ -41,8 +41,7 @@ public class PopupGameWin : MonoBehaviour
 		if (CacheGame.GetCurrentLevel () >= CacheGame.GetMaxLevel () && CacheGame.GetCurrentLevel () < 110) {
 			// Unlocks only when the level just won is the furthest reached, so replaying an older
 			// level never advances the unlock.
-			int currentMaxLevel = CacheGame.GetMaxLevel ();
-			CacheGame.SetMaxLevel (currentMaxLevel + 1);
+			CacheGame.SetMaxLevel (CacheGame.GetMaxLevel () + 1);
 		}
 				
 		lScoreBonus.text = EncryptManager.getInstance().decode("ADgUJiRsYmc=");
@@ -84,8 +83,7 @@ public class PopupGameWin : MonoBehaviour
 	{
 		SoundManager.PlayClickButton ();
 		// Wraps round after the last level: level 110 gives (110 % 110) + 1 = 1.
-		int level = (CacheGame.GetCurrentLevel () % 110) + 1;
-		CacheGame.SetCurrentLevel (level);
+		CacheGame.SetCurrentLevel ((CacheGame.GetCurrentLevel () % 110) + 1);
 		
 		ShowAdmob.Instance.ShowBigBanner ();
 		Application.LoadLevel (EncryptManager.getInstance().decode("DzYTPQ=="));
