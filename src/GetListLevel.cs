@@ -32,13 +32,13 @@ public class GetListLevel : MonoBehaviour
 			if (indexLevel % 20 == 0) {
 				GameObject idItem = NGUITools.AddChild (child.gameObject, levelBossItem);
 				idItem.name = EncryptManager.getInstance().decode("DjIMNjsFLCRa") + indexLevel;
-				idItem.gameObject.GetComponent<LevelItemObj> ().SetLevel (indexLevel);
+				idItem.GetComponent<LevelItemObj> ().SetLevel (indexLevel);
 				
 			} else {
 				
 				GameObject idItem = NGUITools.AddChild (child.gameObject, levelItem);
 				idItem.name = EncryptManager.getInstance().decode("DjIMNjsFLCRa") + indexLevel;
-				idItem.gameObject.GetComponent<LevelItemObj> ().SetLevel (indexLevel);
+				idItem.GetComponent<LevelItemObj> ().SetLevel (indexLevel);
 			}
 		}
 		

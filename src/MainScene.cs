@@ -49,7 +49,7 @@ public class MainScene : MonoBehaviour
 	{
 		// The edges are read by ReloadPlayer's Start, so they are cached before any Start runs.
 		Camera cmr = reloadPlayer.tk2dCameraMain.GetComponent<Camera> ();
-		Vector3 bottomLeft = cmr.ScreenToWorldPoint (new Vector3 (0, 0, 0));
+		Vector3 bottomLeft = cmr.ScreenToWorldPoint (Vector3.zero);
 		Vector3 topRight = cmr.ScreenToWorldPoint (new Vector3 (Screen.width, Screen.height, 0));
 		posLeftX_Cache = bottomLeft.x;
 		posBottomY_Cache = bottomLeft.y;
